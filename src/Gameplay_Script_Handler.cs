@@ -33,10 +33,10 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	void Awake(){
 		Time.timeScale = 1;
 		PlayerPrefs.SetInt("ChartBoastPart",1);
-		SelteMex.MelrovikAds.logScreen("User started playing : "+Application.loadedLevelName);
-		SelteMex.MelrovikAds.destroyBanners ();
+		SelteMex.TenlogixAds.logScreen("User started playing : "+Application.loadedLevelName);
+		SelteMex.TenlogixAds.destroyBanners ();
 
-		SelteMex.MelrovikAds.destroyBanners ();
+		SelteMex.TenlogixAds.destroyBanners ();
 
 		StartCoroutine (loadScreenDisplay());
 	}
@@ -91,7 +91,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		}
 	}
 	public void rateUSButton(){
-		SelteMex.MelrovikAds.logScreen ("Rate us Cliked in GamePlay");
+		SelteMex.TenlogixAds.logScreen ("Rate us Cliked in GamePlay");
 		Application.OpenURL("market://details?id="+AdNetworkID_Android.PACKAGE_NAME);
 	}
 
@@ -230,7 +230,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		pause_dailoug.SetActive (false);
 	}
 	public void restart_game_play(){
-		SelteMex.MelrovikAds.logScreen ("User restarted = "+Application.loadedLevelName);
+		SelteMex.TenlogixAds.logScreen ("User restarted = "+Application.loadedLevelName);
 		GameObject.Find ("Button Sound").GetComponent<AudioSource> ().Play ();
 		Time.timeScale = 1;
 		Application.LoadLevel (Application.loadedLevelName);
@@ -241,7 +241,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		Application.LoadLevel("Main_Menu");
 	}
 	public void not_now_rate(){
-		SelteMex.MelrovikAds.logScreen ("User Choose not to Rate");
+		SelteMex.TenlogixAds.logScreen ("User Choose not to Rate");
 		GameObject.Find ("Button Sound").GetComponent<AudioSource> ().Play ();
 		next_button_pressed ();
 	}
@@ -252,7 +252,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	public void level_fail_dailoug(){
 		if (!level_complete_or_fail_event) {
 			level_complete_or_fail_event = true;
-			SelteMex.MelrovikAds.logScreen ("User Failed = "+Application.loadedLevelName);
+			SelteMex.TenlogixAds.logScreen ("User Failed = "+Application.loadedLevelName);
 			GP_sound.SetActive (false);
 			GameObject.Find ("Level Fail Sound").GetComponent<AudioSource> ().Play ();
 			hide_all_game_play_buttons ();
@@ -266,7 +266,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	public void level_complete_dailoug(){
 		if (!level_complete_or_fail_event) {
 			level_complete_or_fail_event = true;
-			SelteMex.MelrovikAds.logScreen ("User Completed = "+Application.loadedLevelName);
+			SelteMex.TenlogixAds.logScreen ("User Completed = "+Application.loadedLevelName);
 			// DO THE LEVEL UNLOCKING FROM HERE
 			if (Application.loadedLevelName == "Level1" && PlayerPrefs.GetInt("already_level_unlocked",1) == 1) {
 				PlayerPrefs.SetInt ("unlockLevel", 2);
@@ -334,31 +334,31 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 				int value = PlayerPrefs.GetInt ("Ads");
 				if (value % 5 == 0) {
 					
-					SelteMex.MelrovikAds.getInterestitial("GamePlay");
+					SelteMex.TenlogixAds.getInterestitial("GamePlay");
 					Debug.Log ("Interstitial = GamePlay");
 					value++;
 					PlayerPrefs.SetInt ("Ads", value);
 				} else if (value % 5 == 1) {
 					
-					SelteMex.MelrovikAds.getInterestitial("GamePlay1");
+					SelteMex.TenlogixAds.getInterestitial("GamePlay1");
 					Debug.Log ("Interstitial = GamePlay");
 					value++;
 					PlayerPrefs.SetInt ("Ads", value);
 				} else if (value % 5 == 2) {
 					
-					SelteMex.MelrovikAds.getInterestitial("GamePlay2");
+					SelteMex.TenlogixAds.getInterestitial("GamePlay2");
 					Debug.Log ("Interstitial = GamePlay1");
 					value++;
 					PlayerPrefs.SetInt ("Ads", value);
 				} else if (value % 5 == 3) {
 					
-					SelteMex.MelrovikAds.getInterestitial("GamePlay3");
+					SelteMex.TenlogixAds.getInterestitial("GamePlay3");
 					Debug.Log ("Interstitial = GamePlay2");
 					value++;
 					PlayerPrefs.SetInt ("Ads", value);
 				} else if (value % 5 == 4) {
 					
-					SelteMex.MelrovikAds.getInterestitial("GamePlay4");
+					SelteMex.TenlogixAds.getInterestitial("GamePlay4");
 					Debug.Log ("Interstitial = GamePlay3");
 					value++;
 					PlayerPrefs.SetInt ("Ads", value);

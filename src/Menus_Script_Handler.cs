@@ -224,7 +224,7 @@ public class Menus_Script_Handler : MonoBehaviour, IinAppPurchaseEvents
         TenlogixAds.onApplicationQuit();
     }
 
-    private void onApplicationPause(bool isPaused)
+    private void OnApplicationPause(bool isPaused)
     {
         TenlogixAds.onApplicationPause(isPaused);
     }

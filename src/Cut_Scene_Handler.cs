@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Cut_Scene_Handler : MonoBehaviour {
+
+}

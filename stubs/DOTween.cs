@@ -1,0 +1,2 @@
+// Stand-in for a third-party tweening library: the menu names its namespace and calls nothing of it.
+namespace DG.Tweening { }
