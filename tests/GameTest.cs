@@ -41,5 +41,22 @@ public abstract class GameTest
 		Engine.Frame();
 	}
 
+	/// <summary>Loads a level and runs through its loading screen, to the objective dialog.</summary>
+	protected static Gameplay_Script_Handler Level(string scene, Action build = null)
+	{
+		Load(scene, build);
+		Engine.Run(1.2f);
+		return Find<Gameplay_Script_Handler>("Gameplay_Script");
+	}
+
+	/// <summary>Loads a level and presses OK on its objective: the level is in play.</summary>
+	protected static Gameplay_Script_Handler Playing(string scene, Action build = null)
+	{
+		Gameplay_Script_Handler gsh = Level(scene, build);
+		gsh.Ok_dailoug_pressed();
+		Engine.Run(2.1f);
+		return gsh;
+	}
+
 	protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 }

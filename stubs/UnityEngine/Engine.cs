@@ -87,7 +87,7 @@ namespace UnityEngine
 		/// <summary>Runs frames for the given seconds of real time.</summary>
 		public static void Run(float seconds)
 		{
-			for (float time = 0; time < seconds; time += FrameTime)
+			for (int frames = (int)Math.Round(seconds / FrameTime); frames > 0; frames--)
 				Frame();
 		}
 
