@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const float FrameTime = 0.02f;
+		const float FrameTime = 0.02f;
 		static readonly List<string> sceneNames = new List<string>();
 		static readonly List<Action> sceneBuilders = new List<Action>();
 		internal static readonly List<GameObject> objects = new List<GameObject>();
