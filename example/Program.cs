@@ -18,7 +18,7 @@ Step("Level 1");
 menu.PlayLevel(1);
 Engine.Run(1.5f);
 Gameplay_Script_Handler gsh = GameObject.Find("Gameplay_Script").GetComponent<Gameplay_Script_Handler>();
-Console.WriteLine("Objective: " + gsh.objective_dailoug.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
+Console.WriteLine("Objective: " + Scenes.DialogText(gsh.objective_dailoug));
 
 Step("OK on the objective");
 gsh.Ok_dailoug_pressed();

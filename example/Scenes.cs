@@ -32,6 +32,8 @@ public static class Scenes
 		return dialog;
 	}
 
+	public static string DialogText(GameObject dialog) => dialog.transform.GetChild(0).GetChild(0).GetComponent<Text>().text;
+
 	public static void MainMenu()
 	{
 		GameObject menuObject = Make("Menus_Script");

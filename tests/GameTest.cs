@@ -58,8 +58,5 @@ public abstract class GameTest
 		return gsh;
 	}
 
-	/// <summary>The text of a dialog, at child 0 of child 0.</summary>
-	protected static string DialogText(GameObject dialog) => dialog.transform.GetChild(0).GetChild(0).GetComponent<UnityEngine.UI.Text>().text;
-
 	protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 }

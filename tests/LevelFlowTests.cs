@@ -25,7 +25,7 @@ public class LevelFlowTests : GameTest
 		Engine.Run(0.55f);
 		Assert.False(gsh.loadingScreenObject.activeSelf);
 		Assert.True(gsh.objective_dailoug.activeSelf);
-		Assert.Equal("Drive turck to the destination", DialogText(gsh.objective_dailoug));
+		Assert.Equal("Drive turck to the destination", Scenes.DialogText(gsh.objective_dailoug));
 	}
 
 	[Fact]
@@ -45,7 +45,7 @@ public class LevelFlowTests : GameTest
 	public void Level4HasItsObjectiveAndBringsTheCameraAfterATenthOfASecond()
 	{
 		Gameplay_Script_Handler gsh = Level("Level4");
-		Assert.Equal("Drive turck to complete the task", DialogText(gsh.objective_dailoug));
+		Assert.Equal("Drive turck to complete the task", Scenes.DialogText(gsh.objective_dailoug));
 		gsh.Ok_dailoug_pressed();
 		Engine.Run(0.12f);
 		Assert.True(gsh.main_camera.activeSelf);
@@ -193,7 +193,7 @@ public class LevelFlowTests : GameTest
 		});
 		gsh.secondaryDailoug("Park the truck");
 		Assert.True(gsh.secDialoug.activeSelf);
-		Assert.Equal("Park the truck", DialogText(gsh.secDialoug));
+		Assert.Equal("Park the truck", Scenes.DialogText(gsh.secDialoug));
 		gsh.okSecondaryDialoug();
 		Assert.False(gsh.secDialoug.activeSelf);
 		Assert.True(ButtonsShown(gsh));

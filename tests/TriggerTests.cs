@@ -61,7 +61,7 @@ public class TriggerTests : GameTest
 		Assert.False(gsh.vcs.escavator_escavateCamera.activeSelf || gsh.escavatorEscavateControls.activeSelf);
 		Assert.Same(gsh.main_camera_temp, gsh.main_camera);
 		Assert.True(gsh.main_camera.activeSelf);
-		Assert.Equal("Now Dump the sand in the mixing area to make concrete mixture", DialogText(gsh.secDialoug));
+		Assert.Equal("Now Dump the sand in the mixing area to make concrete mixture", Scenes.DialogText(gsh.secDialoug));
 
 		Engine.Run(3);
 		Assert.True(hand.sandDumped_Tipper.activeSelf);
@@ -115,7 +115,7 @@ public class TriggerTests : GameTest
 		lastPanelHint.gameObject.SendMessage("OnTriggerEnter", panel);
 		Assert.True(lastPanelHint.Upper_Board.activeSelf && tileHint.gameObject.activeSelf && tileHint.onGround_bricks.activeSelf);
 		Assert.False(lastPanelHint.hintedRoof.activeSelf || lastPanelHint.gameObject.activeSelf);
-		Assert.Equal("Now use crane and drop the roof tiles on the roof", DialogText(gsh.secDialoug));
+		Assert.Equal("Now use crane and drop the roof tiles on the roof", Scenes.DialogText(gsh.secDialoug));
 
 		tileHint.gameObject.SendMessage("OnTriggerEnter", tiles);
 		Assert.True(tileHint.original_bricks.activeSelf && lastTileHint.gameObject.activeSelf);
