@@ -108,6 +108,7 @@ public static class Scenes
 		vcs.gsh = gsh;
 		vcs.vcc = gsh.main_camera.GetComponent<VehicleCameraController>();
 		vcs.using_dumper_truck = true;
+		vcs.levelComplete_DumpTruck = true;
 		vcs.dumperTruck_WithAnimatorController = truck;
 		vcs.dumper_Camera = Make("Dumper Camera", false);
 		vcs.dust_particle_emitter = Make("Dust", false);

@@ -53,8 +53,8 @@ public class Hand_Over_Dump_Truck : MonoBehaviour {
 			sands_InDumpTruck[sands_InDumpTruckLength].SetActive(true);
 			sands_InDumpTruckLength ++;
 			sand_InHand.SetActive(false);
-			sandParticles.SetActive (false);
 		}
+		sandParticles.SetActive (false);
 		once_inStay = false;
 	}
 	IEnumerator delayedTurnOff(){

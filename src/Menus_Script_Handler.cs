@@ -141,7 +141,8 @@ public class Menus_Script_Handler : MonoBehaviour, IinAppPurchaseEvents
     IEnumerator turn_off()
     {
         yield return new WaitForSeconds(1);
-        panel.SetActive(false);
+        if (movement_up_down == 0)
+            panel.SetActive(false);
     }
 
     public void rateUSButton()

@@ -25,7 +25,7 @@ public class Timerscript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		timeleft -= Time.deltaTime;
-		Sprite.GetComponent<Image> ().fillAmount += (speed/((min+1.0f)/60.0f));
+		Sprite.GetComponent<Image> ().fillAmount += (speed/((min+1.0f)/60.0f))*Time.deltaTime;
 		if (timeleft < 1.0f && min >= 1.0f)
 		{
 			Prev_min = min;

@@ -326,9 +326,7 @@ public class Vehicle_Controls_Selected : MonoBehaviour {
 			}
 			else if(simpleJoystick_Vertical.HorizintalAxis_Value > 0f && simpleJoystick_Vertical.joystickPress_state == true && simpleJoystick_Vertical.HorizintalAxis.Name.Equals("Horizontal"))
 			{
-				// Exact float equality; if the rope steps past -420 without landing on it, this
-				// stop never triggers.
-				if(rope_Propeller.transform.localPosition.y == -420)
+				if(rope_Propeller.transform.localPosition.y <= -420)
 				{
 					atEndofPropeller_Movement_start = false;
 					atEndofPropeller_Movement_edge = true;
@@ -450,7 +448,7 @@ public class Vehicle_Controls_Selected : MonoBehaviour {
 			sand_on_place.transform.position = new Vector3(sandFloor_SpawnArea.transform.position.x,sandFloor_SpawnArea.transform.position.y,sandFloor_SpawnArea.transform.position.z);
 			sand_on_place.transform.eulerAngles = new Vector3(sandFloor_SpawnArea.transform.eulerAngles.x,sandFloor_SpawnArea.transform.eulerAngles.y,sandFloor_SpawnArea.transform.eulerAngles.z);
 			dumperButton.GetComponent<Image>().sprite = dumper_up;
-			// The 4 second coroutine also starts level complete, on every tipping.
+			// The 4 second coroutine also starts level complete where levelComplete_DumpTruck is set.
 			StartCoroutine(delay_for_sand_place_display());
 			StartCoroutine(delay_till_animation_plays(4));
 
@@ -599,6 +597,7 @@ public class Vehicle_Controls_Selected : MonoBehaviour {
 		dumperButton.GetComponent<Button> ().interactable = true;
 		dust_particle_emitter.SetActive (false);
 		sand_in_dumper.SetActive (false);
-		StartCoroutine (delayed_levelComplete ());
+		if(levelComplete_DumpTruck == true)
+			StartCoroutine (delayed_levelComplete ());
 	}
 }

@@ -128,6 +128,10 @@ public class LevelFlowTests : GameTest
 		gsh = Level("Level3");
 		gsh.level_complete_dailoug();
 		Assert.False(gsh.rate_us_dialoug.activeSelf);
+
+		PlayerPrefs.SetInt("already_level_unlocked", 6);
+		Level("Level6").level_complete_dailoug();
+		Assert.Equal(7, PlayerPrefs.GetInt("unlockLevel"));
 	}
 
 	[Fact]

@@ -233,7 +233,7 @@ public class TriggerTests : GameTest
 			timer = Scenes.Make("Timer").AddComponent<Timerscript>();
 			timer.min = 1;
 			timer.timeleft = 3;
-			timer.speed = 0.00001f;
+			timer.speed = 0.0001f;
 			timer.timer = Scenes.Make("Timer Text").AddComponent<Text>();
 			timer.Level_fail_dialog = Scenes.Make("Timer Fail Dialog", false);
 			timer.Sprite = Scenes.Make("Timer Fill");
@@ -241,12 +241,16 @@ public class TriggerTests : GameTest
 		});
 		Engine.Run(2.1f);
 		Assert.Equal("0:60", timer.timer.text);
-		Assert.True(timer.Sprite.GetComponent<Image>().fillAmount > 0);
+		// The fill follows the time that passed, at speed * 60 / (min + 1) a second.
+		Assert.Equal(0.0066f, timer.Sprite.GetComponent<Image>().fillAmount, 0.001f);
 		Engine.Run(59);
 		Assert.False(timer.Level_fail_dialog.activeSelf);
 		Engine.Run(1);
 		Assert.True(timer.Level_fail_dialog.activeSelf);
 		Assert.Equal("0:0", timer.timer.text);
 		Assert.True(Time.timeScale < 0.001f);
+		float fill = timer.Sprite.GetComponent<Image>().fillAmount;
+		Engine.Run(10);
+		Assert.Equal(fill, timer.Sprite.GetComponent<Image>().fillAmount, 0.0001f);
 	}
 }

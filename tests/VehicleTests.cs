@@ -100,6 +100,13 @@ public class VehicleTests : GameTest
 		Rigs.Hold(vcs.simpleJoystick_Vertical, 1, 0);
 		Frames(100);
 		Assert.Equal(-420, rope.localPosition.y);
+		vcs.propeller_MovementSpeed = 3;
+		Rigs.Hold(vcs.simpleJoystick_Vertical, -1, 0);
+		Frames(1);
+		vcs.propeller_MovementSpeed = 4;
+		Rigs.Hold(vcs.simpleJoystick_Vertical, 1, 0);
+		Frames(10);
+		Assert.Equal(-421, rope.localPosition.y);
 
 		Transform hand = vcs.crane_handMovement.transform;
 		Rigs.Hold(vcs.simpleJoystick_Vertical, 0, 1);
@@ -115,6 +122,7 @@ public class VehicleTests : GameTest
 	{
 		Gameplay_Script_Handler gsh = Playing("Level1");
 		Vehicle_Controls_Selected vcs = gsh.vcs;
+		vcs.levelComplete_DumpTruck = false;
 		vcs.dumperTruck_Controller();
 		Assert.True(vcs.dumper_Camera.activeSelf);
 		Assert.False(gsh.main_camera.activeSelf);
@@ -134,6 +142,16 @@ public class VehicleTests : GameTest
 		Assert.False(vcs.dumper_Camera.activeSelf);
 		Assert.True(gsh.main_camera.activeSelf);
 		Assert.Same(vcs.dumper_down, vcs.dumperButton.GetComponent<Image>().sprite);
+		Engine.Run(10);
+		Assert.False(gsh.level_complete.activeSelf);
+
+		// Level 1 sets levelComplete_DumpTruck: the level completes 4 + 9 s after tipping.
+		gsh = Playing("Level1");
+		vcs = gsh.vcs;
+		vcs.dumperTruck_Controller();
+		Engine.Run(4.1f);
+		vcs.dumperTruck_Controller();
+		Assert.False(gsh.main_camera.activeSelf);
 		Engine.Run(8.5f);
 		Assert.False(gsh.level_complete.activeSelf);
 		Engine.Run(0.6f);
