@@ -202,9 +202,9 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 			third_camera.SetActive (false);
 		}
 	}
-	public void secondaryDailoug(string temp){		
+	public void secondaryDailoug(string text){		
 		secDialoug.SetActive (true);
-		secDialoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = temp;
+		secDialoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = text;
 	}
 	public void okSecondaryDialoug(){
 		secDialoug.SetActive (false);

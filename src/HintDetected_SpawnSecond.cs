@@ -59,11 +59,11 @@ public class HintDetected_SpawnSecond : MonoBehaviour {
 		}
 	}
 
-	IEnumerator delayed_levelComplete(GameObject temp){
+	IEnumerator delayed_levelComplete(GameObject hint){
 		levelCompleteCamera.SetActive (true);
 		gsh.hide_all_game_play_buttons ();
 		yield return new WaitForSeconds(5.0f);
 		gsh.level_complete_dailoug();
-		temp.SetActive (false);
+		hint.SetActive (false);
 	}
 }

@@ -20,7 +20,7 @@ public class Parking_Truck : MonoBehaviour {
 		gsh.main_camera.SetActive (true);
 	}
 
-	public void displaySecondary_Objective(string temp){
-		gsh.secondaryDailoug (temp);
+	public void displaySecondary_Objective(string objective){
+		gsh.secondaryDailoug (objective);
 	}
 }
